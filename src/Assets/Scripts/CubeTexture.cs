@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class Texture : MonoBehaviour {
+public class CubeTexture : MonoBehaviour {
 	
 	void Start () {
 		Mesh mesh = GetComponent<MeshFilter> ().mesh;
