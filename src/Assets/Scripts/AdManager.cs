@@ -33,6 +33,7 @@ public class AdManager : MonoBehaviour {
 
     public void ShowUnityVideo()
     {
+        this.UIManager = null;
         if (Advertisement.IsReady("video"))
         {
             ShowOptions options = new ShowOptions();
