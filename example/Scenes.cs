@@ -44,7 +44,7 @@ public static class Scenes {
 		return script;
 	}
 
-	static void BuildGameScene () {
+	public static void BuildGameScene () {
 		GameObject cameraObject = new GameObject ("Main Camera");
 		cameraObject.transform.position = new Vector3 (10, 7, 10);
 		cameraObject.transform.rotation = Quaternion.Euler (35.2644f, 225, 0);
