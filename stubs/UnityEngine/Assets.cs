@@ -44,7 +44,7 @@ namespace UnityEngine {
 		public Material material {
 			get {
 				if (own == null) {
-					own = new Material { name = sharedMaterial.name, mainTexture = sharedMaterial.mainTexture };
+					own = new Material { mainTexture = sharedMaterial.mainTexture };
 				}
 				return own;
 			}

@@ -20,10 +20,6 @@ namespace UnityEngine {
 		public static implicit operator Vector2 (Vector3 v) {
 			return new Vector2 (v.x, v.y);
 		}
-
-		public override string ToString () {
-			return string.Format ("({0:F1}, {1:F1})", x, y);
-		}
 	}
 
 	public struct Vector3 {
@@ -105,14 +101,6 @@ namespace UnityEngine {
 
 		public static bool operator != (Vector3 a, Vector3 b) {
 			return !(a == b);
-		}
-
-		public override bool Equals (object other) {
-			return other is Vector3 && this == (Vector3)other;
-		}
-
-		public override int GetHashCode () {
-			return x.GetHashCode () ^ (y.GetHashCode () << 2) ^ (z.GetHashCode () >> 2);
 		}
 
 		public override string ToString () {

@@ -132,8 +132,7 @@ namespace UnityEngine {
 namespace UnityEngine.SceneManagement {
 
 	public enum LoadSceneMode {
-		Single,
-		Additive
+		Single
 	}
 
 	public struct Scene {
