@@ -105,19 +105,13 @@ namespace UnityEngine {
 			}
 			for (int i = 0; i < components.Count; i++) {
 				MonoBehaviour mb = components [i] as MonoBehaviour;
-				if (mb != null && !mb.started && !mb.destroyed) {
+				if (mb != null && !mb.started) {
 					mb.started = true;
 					Send (mb, "Start");
 				}
 			}
 			Physics.Step ();
-			int count = components.Count;
-			for (int i = 0; i < count; i++) {
-				MonoBehaviour mb = components [i] as MonoBehaviour;
-				if (mb != null && mb.started && !mb.destroyed) {
-					Send (mb, "Update");
-				}
-			}
+			SendToStarted ("Update");
 			RunRoutines (false);
 			foreach (Repeat r in repeats.ToArray ()) {
 				if (!r.owner.destroyed && Time.time >= r.next) {
@@ -128,15 +122,7 @@ namespace UnityEngine {
 			repeats.RemoveAll (r => r.owner.destroyed);
 			List<GUI.Record> drawn = new List<GUI.Record> ();
 			GUI.records = drawn;
-			count = components.Count;
-			for (int i = 0; i < count; i++) {
-				MonoBehaviour mb = components [i] as MonoBehaviour;
-				if (mb != null && mb.started && !mb.destroyed) {
-					GUI.skin = null;
-					GUI.matrix = new Matrix4x4 ();
-					Send (mb, "OnGUI");
-				}
-			}
+			SendToStarted ("OnGUI");
 			Drawn = drawn;
 			atEndOfFrame = true;
 			RunRoutines (true);
@@ -149,6 +135,19 @@ namespace UnityEngine {
 			}
 			Input.EndFrame ();
 			Time.time += FrameTime;
+		}
+
+		// Components created during this step wait for the next frame. Each script starts with the default GUI skin and matrix.
+		static void SendToStarted (string message) {
+			int count = components.Count;
+			for (int i = 0; i < count; i++) {
+				MonoBehaviour mb = components [i] as MonoBehaviour;
+				if (mb != null && mb.started) {
+					GUI.skin = null;
+					GUI.matrix = new Matrix4x4 ();
+					Send (mb, message);
+				}
+			}
 		}
 
 		static void LoadPending () {
