@@ -34,11 +34,12 @@ namespace UnityEngine {
 		// Once a frame: enter on the first frame a pair touches, exit on the first frame it stops.
 		internal static void Step () {
 			List<Collider> live = Engine.Live<Collider> ();
+			List<bool> hasBody = live.ConvertAll (c => c.GetComponent<Rigidbody> () != null);
 			List<KeyValuePair<Collider, Collider>> now = new List<KeyValuePair<Collider, Collider>> ();
 			for (int i = 0; i < live.Count; i++) {
 				for (int j = i + 1; j < live.Count; j++) {
 					Collider a = live [i], b = live [j];
-					bool counts = (a.isTrigger || b.isTrigger) && (a.GetComponent<Rigidbody> () != null || b.GetComponent<Rigidbody> () != null);
+					bool counts = (a.isTrigger || b.isTrigger) && (hasBody [i] || hasBody [j]);
 					if (counts && (a.transform.position - b.transform.position).magnitude <= a.radius + b.radius + touchTolerance) {
 						now.Add (new KeyValuePair<Collider, Collider> (a, b));
 					}
@@ -46,26 +47,24 @@ namespace UnityEngine {
 			}
 			foreach (KeyValuePair<Collider, Collider> pair in now) {
 				if (!touching.Contains (pair)) {
-					Tell (pair, "OnTriggerEnter");
+					Tell (pair.Key, pair.Value, "OnTriggerEnter");
+					Tell (pair.Value, pair.Key, "OnTriggerEnter");
 				}
 			}
 			foreach (KeyValuePair<Collider, Collider> pair in touching) {
 				if (!now.Contains (pair) && !pair.Key.destroyed && !pair.Value.destroyed) {
-					Tell (pair, "OnTriggerExit");
+					Tell (pair.Key, pair.Value, "OnTriggerExit");
+					Tell (pair.Value, pair.Key, "OnTriggerExit");
 				}
 			}
 			touching = now;
 		}
 
-		static void Tell (KeyValuePair<Collider, Collider> pair, string message) {
-			foreach (Component c in pair.Key.gameObject.components.ToArray ()) {
+		// The message goes to every script of the collider's object.
+		static void Tell (Collider collider, Collider other, string message) {
+			foreach (Component c in collider.gameObject.components.ToArray ()) {
 				if (c is MonoBehaviour) {
-					Engine.Send (c, message, pair.Value);
-				}
-			}
-			foreach (Component c in pair.Value.gameObject.components.ToArray ()) {
-				if (c is MonoBehaviour) {
-					Engine.Send (c, message, pair.Key);
+					Engine.Send (c, message, other);
 				}
 			}
 		}
