@@ -1,7 +1,7 @@
 // The start: does the Unity player's part for Sticky Cube. It loads "Splash", then reads commands
 // from standard input, one a line, runs frames on the engine stand-in and prints, after each, the
 // scene's name, what was logged meanwhile and the screen (the GUI drawn in the last frame).
-//   wait S | tap X Y | swipe X1 Y1 X2 Y2 | key NAME | objects | quit      (GUI coordinates, top-left origin)
+//   wait S | tap X Y | hold X Y S | swipe X1 Y1 X2 Y2 | key NAME | objects | quit      (GUI coordinates, top-left origin)
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -29,6 +29,8 @@ public class Host {
 			Frames ((int)Math.Round (Number (words, 1) / Engine.FrameTime));
 		} else if (command == "tap") {
 			Swipe (Number (words, 1), Number (words, 2), Number (words, 1), Number (words, 2), 1);
+		} else if (command == "hold") {
+			Swipe (Number (words, 1), Number (words, 2), Number (words, 1), Number (words, 2), (int)Math.Round (Number (words, 3) / Engine.FrameTime));
 		} else if (command == "swipe") {
 			Swipe (Number (words, 1), Number (words, 2), Number (words, 3), Number (words, 4), 4);
 		} else if (command == "key") {

@@ -18,16 +18,17 @@ public class RuleTests {
 	[Fact]
 	public void TheCubeMovesOnlyAlongAWallIntoAnEmptyCell () {
 		Game game = new Game ();
-		game.PlayLevel (LevelJson (Cell (1, 1, 0), Cell (0, 0, 0) + "," + Cell (1, 0, 0) + "," + Cell (2, 0, 0) + "," + Cell (3, 1, 0)));
+		game.PlayLevel (LevelJson (Cell (1, 1, 0), Cell (0, 0, 0) + "," + Cell (1, 0, 0) + "," + Cell (2, 0, 0) + "," + Cell (3, 0, 0) + "," + Cell (4, 1, 0)));
 		Assert.Equal (2, Engine.Drawn.FindAll (r => r.texture == "buttonNormal").Count);
 		game.Move ("z+1");
 		Assert.True (Game.Cube == new Vector3 (1, 1, 0));
 		game.Do ("tap 540 1000", "wait 0.3");
 		Assert.True (Game.Cube == new Vector3 (1, 1, 0));
+		// Holding an arrow keeps rolling, up to the wall.
+		game.Do ("hold 410 1629 2", "wait 0.3");
+		Assert.True (Game.Cube == new Vector3 (3, 1, 0));
 		game.Move ("x+1");
-		Assert.True (Game.Cube == new Vector3 (2, 1, 0));
-		game.Move ("x+1");
-		Assert.True (Game.Cube == new Vector3 (2, 1, 0));
+		Assert.True (Game.Cube == new Vector3 (3, 1, 0));
 	}
 
 	[Fact]
