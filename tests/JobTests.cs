@@ -291,8 +291,7 @@ public class JobTests {
 		string folder = Path.Combine (Path.GetTempPath (), Path.GetRandomFileName ());
 		string file = Path.Combine (folder, "Assets", "levels", "leveldata.txt");
 		Directory.CreateDirectory (Path.GetDirectoryName (file));
-		string[] world1 = File.ReadAllText (Path.Combine (System.AppContext.BaseDirectory, "levels", "world1.txt")).Split ('@');
-		File.WriteAllText (file, world1 [0] + "@" + world1 [1]);
+		File.Copy (Path.Combine (System.AppContext.BaseDirectory, "levels", "leveldata.txt"), file);
 		string before = Directory.GetCurrentDirectory ();
 		Directory.SetCurrentDirectory (folder);
 		try {
@@ -309,9 +308,9 @@ public class JobTests {
 			game.Do ("key m");
 			Assert.True (JsonUtility.FromJson<Level> (File.ReadAllText (file).Split ('@') [0]).playerPosition == new Vector3 (1, 1, 0));
 			game.Do ("key n", "key s");
-			Assert.Equal (3, File.ReadAllText (file).Split ('@').Length);
+			Assert.Equal (11, File.ReadAllText (file).Split ('@').Length);
 			game.Do ("key q");
-			Assert.Equal (2, File.ReadAllText (file).Split ('@').Length);
+			Assert.Equal (10, File.ReadAllText (file).Split ('@').Length);
 			Assert.Contains ("\"Level 1\"", Game.Screen);
 		} finally {
 			Directory.SetCurrentDirectory (before);
