@@ -26,11 +26,11 @@ public class Host {
 		string[] words = line.Trim ().Split (new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 		string command = words.Length > 0 ? words [0] : "";
 		if (command == "wait") {
-			Frames ((int)Math.Round (Number (words, 1) / Engine.FrameTime));
+			Frames (FramesIn (words, 1));
 		} else if (command == "tap") {
 			Swipe (Number (words, 1), Number (words, 2), Number (words, 1), Number (words, 2), 1);
 		} else if (command == "hold") {
-			Swipe (Number (words, 1), Number (words, 2), Number (words, 1), Number (words, 2), (int)Math.Round (Number (words, 3) / Engine.FrameTime));
+			Swipe (Number (words, 1), Number (words, 2), Number (words, 1), Number (words, 2), FramesIn (words, 3));
 		} else if (command == "swipe") {
 			Swipe (Number (words, 1), Number (words, 2), Number (words, 3), Number (words, 4), 4);
 		} else if (command == "key") {
@@ -64,6 +64,11 @@ public class Host {
 
 	static float Number (string[] words, int index) {
 		return float.Parse (words [index], CultureInfo.InvariantCulture);
+	}
+
+	// The frames in a number of seconds.
+	static int FramesIn (string[] words, int index) {
+		return (int)Math.Round (Number (words, index) / Engine.FrameTime);
 	}
 
 	string Report () {
