@@ -191,6 +191,13 @@ public class JobTests {
 		Assert.Contains ("\"Level 3\"", Game.Screen);
 		Assert.Equal (2, PlayerPrefs.GetInt ("lastUnlockedLevel", 0));
 
+		// Finishing the skipped level unlocks nothing more; once finished, restarts offer no skip.
+		game.Play (1, 2);
+		game.Move ("x+1 x+1 z+1 z+1 z+1");
+		Assert.Equal (2, PlayerPrefs.GetInt ("lastUnlockedLevel", 0));
+		game.Do ("tap 972 150", "wait 0.3", "tap 972 150", "wait 0.3");
+		Assert.DoesNotContain ("[skipButton]", Game.Screen);
+
 		PlayerPrefs.SetInt ("lastUnlockedLevel", 11);
 		game.Play (2, 2);
 		game.Move ("x+1 x+1 x+1 z+1 z+1");
@@ -303,10 +310,12 @@ public class JobTests {
 					.SetValue (Game.Find<LevelLoader> ("Level"), true);
 			});
 			SceneManager.LoadScene ("Editor");
-			game.Do ("wait 0.1");
+			game.Do ("wait 0.1", "tap 972 150", "wait 0.3");
 			game.Move ("x+1");
 			game.Do ("key m");
-			Assert.True (JsonUtility.FromJson<Level> (File.ReadAllText (file).Split ('@') [0]).playerPosition == new Vector3 (1, 1, 0));
+			Level first = JsonUtility.FromJson<Level> (File.ReadAllText (file).Split ('@') [0]);
+			Assert.True (first.playerPosition == new Vector3 (1, 1, 0));
+			Assert.Single (first.tutorialTexts);
 			game.Do ("key n", "key s");
 			Assert.Equal (11, File.ReadAllText (file).Split ('@').Length);
 			game.Do ("key q");

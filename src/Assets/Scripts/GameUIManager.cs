@@ -165,9 +165,10 @@ public class GameUIManager : MonoBehaviour {
     public void unlockNextLevel()
     {
         int lastUnLockedLevel = PlayerPrefs.GetInt("lastUnlockedLevel", 0);
-        if(lastUnLockedLevel < 69)
+        int nextLevel = (PlayerPrefs.GetInt("world", 1) - 1) * LevelLoader.TOTAL_LEVELS_IN_WORLD + level.GetComponent<LevelLoader>().getCurrentLevelNo();
+        if(lastUnLockedLevel < nextLevel && nextLevel <= 69)
         {
-            PlayerPrefs.SetInt("lastUnlockedLevel", lastUnLockedLevel+1);
+            PlayerPrefs.SetInt("lastUnlockedLevel", nextLevel);
         }
     }
 
