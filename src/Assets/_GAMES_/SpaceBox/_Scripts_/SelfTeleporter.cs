@@ -201,22 +201,22 @@ public class SelfTeleporter : MonoBehaviour {
     {
             switch (distId)
             {
-                case 0:
+                case XP:
                     pos.x++;
                     break;
-                case 1:
+                case XN:
                     pos.x--;
                     break;
-                case 2:
+                case YP:
                     pos.y++;
                     break;
-                case 3:
+                case YN:
                     pos.y--;
                     break;
-                case 4:
+                case ZP:
                     pos.z++;
                     break;
-                case 5:
+                case ZN:
                     pos.z--;
                     break;
             }
