@@ -62,7 +62,6 @@ public class AutoMove : MonoBehaviour {
         int x = (int)pos.x;
         int y = (int)pos.y;
         int z = (int)pos.z;
-        Vector3 newPos = new Vector3(x, y, z);
-        return newPos;
+        return new Vector3(x, y, z);
     }
 }

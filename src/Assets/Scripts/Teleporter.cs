@@ -43,7 +43,6 @@ public class Teleporter : MonoBehaviour {
 					isComingOut = false;
 					hasJustComeOut = true;
 					Debug.Log ("teleporter exit");
-				} else {
 				}
 
 
@@ -51,8 +50,6 @@ public class Teleporter : MonoBehaviour {
 				if (player.GetComponent<Rigidbody> ().transform.position == GetComponent<Rigidbody> ().transform.position) {
 					isMoving = false;
 					teleporterDestination.letPlayerComeOut (dX, dY, dZ);
-				} else {
-			
 				}
 			}
 
@@ -109,13 +106,10 @@ public class Teleporter : MonoBehaviour {
 	private bool SetPlayerPositions(Vector3 pos){
 		Vector3 v1 = GetComponent<Rigidbody>().transform.position;
 		Vector3 v2 = teleporterDestination.transform.position;
-		Vector3 v3 = pos;
-		Vector3 v4 = v2;
-		dX = v3.x - v1.x;
-		dY = v3.y - v1.y;
-		dZ = v3.z - v1.z;
-		v4 = new Vector3(v2.x+dX,v2.y+dY,v2.z+dZ);
-		playerPoint2 = v4;
+		dX = pos.x - v1.x;
+		dY = pos.y - v1.y;
+		dZ = pos.z - v1.z;
+		playerPoint2 = new Vector3(v2.x+dX,v2.y+dY,v2.z+dZ);
 		if (isWallAtLocation (playerPoint2)) {
 			return false;
 		}

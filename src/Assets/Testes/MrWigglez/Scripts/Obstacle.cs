@@ -31,8 +31,8 @@ public class Obstacle : MonoBehaviour {
 
     // Update is called once per frame
     void Update() {
-        if (isMoving == true) {
-            if (isOpen == true) {
+        if (isMoving) {
+            if (isOpen) {
                 if (obstacleBlock.GetComponent<Transform>().position == this.GetComponent<Transform>().position) {
                     this.isOpen = false;
                     this.isMoving = false;

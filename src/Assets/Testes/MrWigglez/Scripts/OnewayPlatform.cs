@@ -32,8 +32,8 @@ public class OnewayPlatform : MonoBehaviour {
 
     void Update() {
 
-        if (isMoving == true) {
-            if (isAtPoint1 == true) {
+        if (isMoving) {
+            if (isAtPoint1) {
                 if (this.GetComponent<Rigidbody>().transform.position == point2.transform.position) {
 
                     this.isAtPoint1 = false;
@@ -47,7 +47,7 @@ public class OnewayPlatform : MonoBehaviour {
     }
 
     void OnTriggerEnter(Collider c) {
-        if (c.transform.tag == "player" && isMoving == false) {
+        if (c.transform.tag == "player" && !isMoving) {
             Debug.Log("platform enter");
 
             StartCoroutine(waitSometimeAndStartMoving());
@@ -62,7 +62,7 @@ public class OnewayPlatform : MonoBehaviour {
 
             SetPlayerPositions();
 
-            if (isAtPoint1 == true) {
+            if (isAtPoint1) {
                 Vector3 pp = player.GetComponent<Transform>().position;
                 Debug.Log("pins x:" + pp.x + " y:" + pp.y + " z:" + pp.z);
                 player.movePlayerSlowly(playerPoint2);
@@ -89,7 +89,7 @@ public class OnewayPlatform : MonoBehaviour {
 
         float xd = 0, yd = 0, zd = 0;
 
-        if (this.isAtPoint1 == true) {
+        if (this.isAtPoint1) {
             pl1 = player.GetComponent<Rigidbody>().transform.position;
 
             xd = pl1.x - p1.x;
@@ -113,7 +113,7 @@ public class OnewayPlatform : MonoBehaviour {
 
     void setRotation() {
         Vector3 targetDir;
-        if (isAtPoint1 == true) {
+        if (isAtPoint1) {
             targetDir = (point2.transform.position - point1.transform.position).normalized;
         }
         else {
@@ -126,11 +126,11 @@ public class OnewayPlatform : MonoBehaviour {
     }
 
     void turnLightOnOff() {
-        if (isMoving == true) {
+        if (isMoving) {
 
             isLightOn = !isLightOn;
 
-            if (isLightOn == true) {
+            if (isLightOn) {
                 this.GetComponent<Renderer>().material.mainTexture = lightOn;
 
                 player.GetComponent<Sound>().playPlatform();
@@ -140,7 +140,7 @@ public class OnewayPlatform : MonoBehaviour {
             }
         }
         else {
-            if (isLightOn == true) {
+            if (isLightOn) {
                 isLightOn = false;
 
                 this.GetComponent<Renderer>().material.mainTexture = lightOff;

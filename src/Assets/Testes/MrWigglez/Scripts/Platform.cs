@@ -33,8 +33,8 @@ public class Platform : MonoBehaviour {
     
     void Update() {
 
-        if (isMoving == true) {
-            if (isAtPoint1 == true) {
+        if (isMoving) {
+            if (isAtPoint1) {
                 if (this.GetComponent<Rigidbody>().transform.position == point2.transform.position) {
 
                     this.isAtPoint1 = false;
@@ -64,7 +64,7 @@ public class Platform : MonoBehaviour {
     }
 
     void OnTriggerEnter(Collider c) {
-        if (c.transform.tag == "player" && isMoving == false) {
+        if (c.transform.tag == "player" && !isMoving) {
             Debug.Log("platform enter");
 
             StartCoroutine(waitSometimeAndStartMoving());
@@ -74,14 +74,14 @@ public class Platform : MonoBehaviour {
     IEnumerator waitSometimeAndStartMoving() {
         yield return new WaitForEndOfFrame();
 
-        if (player.getIsPlayerHasTakenExternalMove() == false) {
+        if (!player.getIsPlayerHasTakenExternalMove()) {
             player.setIsMoving(true);
 
             this.isMoving = true;
 
             SetPlayerPositions();
 
-            if (isAtPoint1 == true) {
+            if (isAtPoint1) {
                 player.movePlayerSlowly(playerPoint2);
             }
             else {
@@ -105,7 +105,7 @@ public class Platform : MonoBehaviour {
 
         float xd = 0, yd = 0, zd = 0;
 
-        if (this.isAtPoint1 == true) {
+        if (this.isAtPoint1) {
             pl1 = player.GetComponent<Rigidbody>().transform.position;
 
             xd = pl1.x - p1.x;
@@ -131,7 +131,7 @@ public class Platform : MonoBehaviour {
 
     void setRotation() {
         Vector3 targetDir;
-        if (isAtPoint1 == true) {
+        if (isAtPoint1) {
             targetDir = (point2.transform.position - point1.transform.position).normalized;
         }
         else {
@@ -144,11 +144,11 @@ public class Platform : MonoBehaviour {
     }
 
     void turnLightOnOff() {
-        if (isMoving == true) {
+        if (isMoving) {
 
             isLightOn = !isLightOn;
 
-            if (isLightOn == true) {
+            if (isLightOn) {
                 this.GetComponent<Renderer>().material.mainTexture = lightOn;
 
                 player.GetComponent<Sound>().playPlatform();
@@ -158,7 +158,7 @@ public class Platform : MonoBehaviour {
             }
         }
         else {
-            if (isLightOn == true) {
+            if (isLightOn) {
                 isLightOn = false;
 
                 this.GetComponent<Renderer>().material.mainTexture = lightOff;

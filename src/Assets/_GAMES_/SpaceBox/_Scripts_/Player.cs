@@ -142,8 +142,7 @@ public class Player : MonoBehaviour
         int x = (int)pos.x;
         int y = (int)pos.y;
         int z = (int)pos.z;
-        Vector3 temp = new Vector3(x, y, z);
-        return temp;
+        return new Vector3(x, y, z);
     }
 
     void checkForInput()

@@ -121,7 +121,6 @@ public class SelfTeleporter : MonoBehaviour {
         isMoving = true;
         isComingOut = true;
 
-        Vector3 comePos = GetComponent<Rigidbody>().transform.position;
         player.GetComponent<Transform>().localScale = new Vector3(scale, scale, scale);
         if (isAtPoint1)
         {
