@@ -164,9 +164,9 @@ public class GameUIManager : MonoBehaviour {
 
     public void unlockNextLevel()
     {
-        int lastUnLockedLevel = PlayerPrefs.GetInt("lastUnlockedLevel", 0);
+        int lastUnlockedLevel = PlayerPrefs.GetInt("lastUnlockedLevel", 0);
         int nextLevel = (PlayerPrefs.GetInt("world", 1) - 1) * LevelLoader.TOTAL_LEVELS_IN_WORLD + level.GetComponent<LevelLoader>().getCurrentLevelNo();
-        if(lastUnLockedLevel < nextLevel && nextLevel <= 69)
+        if(lastUnlockedLevel < nextLevel && nextLevel <= 69)
         {
             PlayerPrefs.SetInt("lastUnlockedLevel", nextLevel);
         }

@@ -96,20 +96,20 @@ public class Teleporter : MonoBehaviour {
 	public void letPlayerComeOut(float dX,float dY,float dZ){
 		isMoving = true;
 		isComingOut = true;
-		Vector3 teleporerPostion = GetComponent<Rigidbody>().transform.position;
-		player.GetComponent<Rigidbody>().transform.position = teleporerPostion;
-		playerPoint2 = new Vector3(teleporerPostion.x+dX,teleporerPostion.y+dY,teleporerPostion.z+dZ);
+		Vector3 teleporterPosition = GetComponent<Rigidbody>().transform.position;
+		player.GetComponent<Rigidbody>().transform.position = teleporterPosition;
+		playerPoint2 = new Vector3(teleporterPosition.x+dX,teleporterPosition.y+dY,teleporterPosition.z+dZ);
 		player.GetComponent<Transform> ().localScale = new Vector3 (scale,scale,scale);
 		player.movePlayerSlowly (playerPoint2);
 	}
 
 	private bool SetPlayerPositions(Vector3 pos){
-		Vector3 v1 = GetComponent<Rigidbody>().transform.position;
-		Vector3 v2 = teleporterDestination.transform.position;
-		dX = pos.x - v1.x;
-		dY = pos.y - v1.y;
-		dZ = pos.z - v1.z;
-		playerPoint2 = new Vector3(v2.x+dX,v2.y+dY,v2.z+dZ);
+		Vector3 teleporterPosition = GetComponent<Rigidbody>().transform.position;
+		Vector3 destinationPosition = teleporterDestination.transform.position;
+		dX = pos.x - teleporterPosition.x;
+		dY = pos.y - teleporterPosition.y;
+		dZ = pos.z - teleporterPosition.z;
+		playerPoint2 = new Vector3(destinationPosition.x+dX,destinationPosition.y+dY,destinationPosition.z+dZ);
 		if (isWallAtLocation (playerPoint2)) {
 			return false;
 		}

@@ -218,8 +218,8 @@ public class WorldSelect : MonoBehaviour {
 
 		if (!isMoving) {
 			GUI.skin = worldNameSkin;
-			string str = WORLD_NAMES [currentWorld - 1];
-			GUI.Label (worldNameRect, str);
+			string worldName = WORLD_NAMES [currentWorld - 1];
+			GUI.Label (worldNameRect, worldName);
 
 			GUI.skin = playButtonSkin;
 			if (GUI.Button(playRect, string.Empty)) {

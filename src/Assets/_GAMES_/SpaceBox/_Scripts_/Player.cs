@@ -20,7 +20,7 @@ public class Player : MonoBehaviour
 
     bool isTouching;
     int currentPressedButton = -1;    //no ID should be -1
-    float CH = 0.216506f, CV = 0.375f;
+    float joystickButtonHalfWidth = 0.216506f, CV = 0.375f;
     bool[] isMovePossibleInDirection = { true, true, true, true, true, true };
     float joystickSize = 200f, maxJoystickSize = 600f, minJoystickSize = 200f;
 
@@ -54,7 +54,7 @@ public class Player : MonoBehaviour
         }
         joystickPos = new Vector2((Screen.width / 2), Screen.height - (joystickSize / 2) - Screen.height*0.05f);
         
-        CH *= joystickSize;
+        joystickButtonHalfWidth *= joystickSize;
         CV *= joystickSize;
         setIsMovePossibleInAllDirection();
     }
@@ -111,17 +111,17 @@ public class Player : MonoBehaviour
         {
             if (i == currentPressedButton)
             {
-                GUI.DrawTexture(new Rect(joystickPos.x - CH, joystickPos.y - (joystickSize / 2), CH * 2, joystickSize/2),
+                GUI.DrawTexture(new Rect(joystickPos.x - joystickButtonHalfWidth, joystickPos.y - (joystickSize / 2), joystickButtonHalfWidth * 2, joystickSize/2),
                                 buttonPressed);
             }
             else if (isMovePossibleInDirection[i] && !isMovingByExternal)
             {
-                GUI.DrawTexture(new Rect(joystickPos.x - CH, joystickPos.y - (joystickSize / 2), CH * 2, joystickSize / 2),
+                GUI.DrawTexture(new Rect(joystickPos.x - joystickButtonHalfWidth, joystickPos.y - (joystickSize / 2), joystickButtonHalfWidth * 2, joystickSize / 2),
                                 buttonNormal);
             }
             else
             {
-                GUI.DrawTexture(new Rect(joystickPos.x - CH, joystickPos.y - (joystickSize / 2), CH * 2, joystickSize/2),
+                GUI.DrawTexture(new Rect(joystickPos.x - joystickButtonHalfWidth, joystickPos.y - (joystickSize / 2), joystickButtonHalfWidth * 2, joystickSize/2),
                                 buttonDisable);
             }
             GUIUtility.RotateAroundPivot(60, joystickPos);
@@ -452,9 +452,9 @@ public class Player : MonoBehaviour
     {
         if (isEnoughSwipeToMove())
         {
-            int moveAngle = getDirectionId(start, end);
-            if (moveAngle != -1)
-                move(true, moveAngle, player);
+            int moveId = getDirectionId(start, end);
+            if (moveId != -1)
+                move(true, moveId, player);
         }
 
     }
@@ -603,37 +603,37 @@ public class Player : MonoBehaviour
         isMovingByExternal = true;
     }
 
-    bool isWallBelow(int planeId, Vector3 destination)
+    bool isWallBelow(int planeId, Vector3 pos)
     {
-        Vector3 v31 = destination;
+        Vector3 negativeSide = pos;
         switch (planeId)
         {
             case 0:
-                v31.x -= distance;
+                negativeSide.x -= distance;
                 break;
             case 1:
-                v31.y -= distance;
+                negativeSide.y -= distance;
                 break;
             case 2:
-                v31.z -= distance;
+                negativeSide.z -= distance;
                 break;
         }
 
-        Vector3 v32 = destination;
+        Vector3 positiveSide = pos;
         switch (planeId)
         {
             case 0:
-                v32.x += distance;
+                positiveSide.x += distance;
                 break;
             case 1:
-                v32.y += distance;
+                positiveSide.y += distance;
                 break;
             case 2:
-                v32.z += distance;
+                positiveSide.z += distance;
                 break;
         }
 
-        if (isWallAtLocation(v31) || isWallAtLocation(v32))
+        if (isWallAtLocation(negativeSide) || isWallAtLocation(positiveSide))
         {
             return true;
         }
@@ -643,19 +643,19 @@ public class Player : MonoBehaviour
     bool isWallAtLocation(Vector3 destination)
     {
         float radius = halfRadiusMultiple * distance;
-        Collider[] Walls = Physics.OverlapSphere(destination, radius);
+        Collider[] hitColliders = Physics.OverlapSphere(destination, radius);
 
-        int r = 0;
-        foreach (Collider w in Walls)
+        int noOfWall = 0;
+        foreach (Collider hitCollider in hitColliders)
         {
-            if(w.transform.tag == "player" || w.transform.tag == "diamond")
+            if(hitCollider.transform.tag == "player" || hitCollider.transform.tag == "diamond")
             {
                 continue;
             }
-            r++;
+            noOfWall++;
         }
 
-        if (r > 0)
+        if (noOfWall > 0)
         {
             return true;
         }
@@ -664,71 +664,71 @@ public class Player : MonoBehaviour
 
     bool isContinousPathToGivenDestination(Vector3 pos, Vector3 dest)
     {
-        Vector3 v31 = pos;
-        Vector3 v32 = pos;
-        Vector3 v33 = pos;
-        Vector3 v34 = pos;
-        Vector3 v35 = pos;
-        Vector3 v36 = pos;
+        Vector3 posXPlus = pos;
+        Vector3 posXMinus = pos;
+        Vector3 posYPlus = pos;
+        Vector3 posYMinus = pos;
+        Vector3 posZPlus = pos;
+        Vector3 posZMinus = pos;
 
-        Vector3 v41 = dest;
-        Vector3 v42 = dest;
-        Vector3 v43 = dest;
-        Vector3 v44 = dest;
-        Vector3 v45 = dest;
-        Vector3 v46 = dest;
+        Vector3 destXPlus = dest;
+        Vector3 destXMinus = dest;
+        Vector3 destYPlus = dest;
+        Vector3 destYMinus = dest;
+        Vector3 destZPlus = dest;
+        Vector3 destZMinus = dest;
 
         //plane x
-        v31.x += distance;
-        v41.x += distance;
+        posXPlus.x += distance;
+        destXPlus.x += distance;
 
-        v32.x -= distance;
-        v42.x -= distance;
+        posXMinus.x -= distance;
+        destXMinus.x -= distance;
 
         //plane y
-        v33.y += distance;
-        v43.y += distance;
+        posYPlus.y += distance;
+        destYPlus.y += distance;
 
-        v34.y -= distance;
-        v44.y -= distance;
+        posYMinus.y -= distance;
+        destYMinus.y -= distance;
 
         //plane z
-        v35.z += distance;
-        v45.z += distance;
+        posZPlus.z += distance;
+        destZPlus.z += distance;
 
-        v36.z -= distance;
-        v46.z -= distance;
+        posZMinus.z -= distance;
+        destZMinus.z -= distance;
 
-        if ((isWallAtLocation(v31) && isWallAtLocation(v41)) || (isWallAtLocation(v32) && isWallAtLocation(v42))
-            || (isWallAtLocation(v33) && isWallAtLocation(v43)) || (isWallAtLocation(v34) && isWallAtLocation(v44))
-            || (isWallAtLocation(v35) && isWallAtLocation(v45)) || (isWallAtLocation(v36) && isWallAtLocation(v46)))
+        if ((isWallAtLocation(posXPlus) && isWallAtLocation(destXPlus)) || (isWallAtLocation(posXMinus) && isWallAtLocation(destXMinus))
+            || (isWallAtLocation(posYPlus) && isWallAtLocation(destYPlus)) || (isWallAtLocation(posYMinus) && isWallAtLocation(destYMinus))
+            || (isWallAtLocation(posZPlus) && isWallAtLocation(destZPlus)) || (isWallAtLocation(posZMinus) && isWallAtLocation(destZMinus)))
         {
             return true;
         }
         return false;
     }
 
-    bool isWallAroundSixDirection(Vector3 destination)
+    bool isWallAroundSixDirection(Vector3 pos)
     {
-        Vector3 v31 = destination;
-        v31.x -= distance;
+        Vector3 xMinus = pos;
+        xMinus.x -= distance;
 
-        Vector3 v32 = destination;
-        v32.x += distance;
+        Vector3 xPlus = pos;
+        xPlus.x += distance;
 
-        Vector3 v33 = destination;
-        v33.y -= distance;
+        Vector3 yMinus = pos;
+        yMinus.y -= distance;
 
-        Vector3 v34 = destination;
-        v34.y += distance;
+        Vector3 yPlus = pos;
+        yPlus.y += distance;
 
-        Vector3 v35 = destination;
-        v35.z -= distance;
+        Vector3 zMinus = pos;
+        zMinus.z -= distance;
 
-        Vector3 v36 = destination;
-        v36.z += distance;
+        Vector3 zPlus = pos;
+        zPlus.z += distance;
 
-        return isWallAtLocation(v31) || isWallAtLocation(v32) || isWallAtLocation(v33) || isWallAtLocation(v34) || isWallAtLocation(v35) || isWallAtLocation(v36);
+        return isWallAtLocation(xMinus) || isWallAtLocation(xPlus) || isWallAtLocation(yMinus) || isWallAtLocation(yPlus) || isWallAtLocation(zMinus) || isWallAtLocation(zPlus);
     }
 
     public void setCameraPosition(int pos)

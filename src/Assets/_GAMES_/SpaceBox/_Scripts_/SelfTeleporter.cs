@@ -179,17 +179,17 @@ public class SelfTeleporter : MonoBehaviour {
     bool isWallAtLocation(Vector3 destination)
     {
         float radius = halfRadiusMultiple * distance;
-        Collider[] Walls = Physics.OverlapSphere(destination, radius);
+        Collider[] hitColliders = Physics.OverlapSphere(destination, radius);
 
-        int r = 0;
-        foreach (Collider w in Walls)
+        int noOfWall = 0;
+        foreach (Collider hitCollider in hitColliders)
         {
-            if(w.transform.tag == "wall")
+            if(hitCollider.transform.tag == "wall")
             {
-                r++;
+                noOfWall++;
             }
         }
-        if (r > 0)
+        if (noOfWall > 0)
         {
             return true;
         }
