@@ -63,8 +63,8 @@ public class OnewayPlatform : MonoBehaviour {
             SetPlayerPositions();
 
             if (isAtPoint1) {
-                Vector3 pp = player.GetComponent<Transform>().position;
-                Debug.Log("pins x:" + pp.x + " y:" + pp.y + " z:" + pp.z);
+                Vector3 playerPosition = player.GetComponent<Transform>().position;
+                Debug.Log("pins x:" + playerPosition.x + " y:" + playerPosition.y + " z:" + playerPosition.z);
                 player.movePlayerSlowly(playerPoint2);
 
                 this.isMoving = true;           // starts platform move after calculate player position
