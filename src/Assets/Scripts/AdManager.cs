@@ -17,10 +17,12 @@ public class AdManager : MonoBehaviour {
 
     private void Awake()
     {
-        if (instance == null || instance != this)
+        if (instance != null && instance != this)
         {
-            instance = this;
+            Destroy(gameObject);
+            return;
         }
+        instance = this;
         DontDestroyOnLoad(gameObject);
     }
 

@@ -111,6 +111,8 @@ public class WorldSelect : MonoBehaviour {
 		playRect = new Rect((Screen.width - playButtonWidth) / 2, Screen.height - playButtonHeight
 			- Screen.height * playButtonMarginFromBottomFactor, playButtonWidth, playButtonHeight);
 		
+		worldNameWidth = Screen.width * worldNameWidthFactor;
+		worldNameHeight = Screen.height * worldNameHeightFactor;
 		hiddenPlayButtonWidth = Screen.width - 2 * nextButtonWidth - 6 * (Screen.width * 
 			nextButtonMarginLeftFactor);
 		float hiddenPlayButtonHeightStart = Screen.height * gameNameMarginFromTopFactor + 
@@ -121,8 +123,6 @@ public class WorldSelect : MonoBehaviour {
 		hiddenPlayRect = new Rect((Screen.width - hiddenPlayButtonWidth) / 2, 
 			hiddenPlayButtonHeightStart, hiddenPlayButtonWidth, hiddenPlayButtonHeight);
 		
-		worldNameWidth = Screen.width * worldNameWidthFactor;
-		worldNameHeight = Screen.height * worldNameHeightFactor;
 		worldNameRect = new Rect((Screen.width - worldNameWidth) / 2, Screen.height - playButtonHeight
 			- Screen.height * playButtonMarginFromBottomFactor - worldNameHeight - 
 			Screen.width * nextButtonMarginLeftFactor, worldNameWidth, worldNameHeight); 
@@ -148,6 +148,8 @@ public class WorldSelect : MonoBehaviour {
 
 	void Update() {	
 		if (isMoving) {
+			// A press that begins while the camera moves is measured from where it is when the camera stops.
+			start = Input.mousePosition;
 			if (mainCamera.GetComponent<Transform>().position == targetCameraPosition) {
 				isMoving = false;
 			} else {
