@@ -244,6 +244,7 @@ public class Player : MonoBehaviour
             if (touch.phase == TouchPhase.Began)
             {
                 swipeStartTime = Time.time;
+                end = touch.position;
 
                 isTouching = true;
             }
@@ -269,6 +270,7 @@ public class Player : MonoBehaviour
         else if (Input.GetMouseButtonDown(0))
         {
             swipeStartTime = Time.time;
+            end = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
 
             isTouching = true;
         }
@@ -411,27 +413,27 @@ public class Player : MonoBehaviour
         {
             angle = 360 + angle;
         }
-        if (angle >= 75 && angle < 105)
+        if (angle >= 60 && angle < 120)
         {
             return 0;
         }
-        else if (angle >= 0 && angle < 75)
+        else if (angle >= 0 && angle < 60)
         {
             return 1;
         }
-        else if (angle >= 285 && angle < 360)
+        else if (angle >= 300 && angle < 360)
         {
             return 2;
         }
-        else if (angle >= 255 && angle < 285)
+        else if (angle >= 240 && angle < 300)
         {
             return 3;
         }
-        else if (angle >= 180 && angle < 255)
+        else if (angle >= 180 && angle < 240)
         {
             return 4;
         }
-        else if (angle >= 105 && angle < 180)
+        else if (angle >= 120 && angle < 180)
         {
             return 5;
         }
