@@ -108,7 +108,11 @@ public static class Program {
 		Console.Write (host.Run (""));
 		string line;
 		while (!Engine.QuitRequested && (line = Console.ReadLine ()) != null && line.Trim () != "quit") {
-			Console.Write (host.Run (line));
+			try {
+				Console.Write (host.Run (line));
+			} catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException) {
+				Console.Write ("bad arguments: " + line + "\n");
+			}
 		}
 	}
 }
